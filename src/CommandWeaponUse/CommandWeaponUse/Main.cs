@@ -26,7 +26,7 @@ namespace CommandWeaponUse
                 {
                     if (__instance.Mission.IsFieldBattle)
                     {
-                        if (__instance.Formation.FiringOrder.OrderType == TaleWorlds.MountAndBlade.OrderType.HoldFire)
+                        if (__instance.Formation?.FiringOrder.OrderType == TaleWorlds.MountAndBlade.OrderType.HoldFire)
                         {
                             bool hasSpear = false;
                             EquipmentIndex spearIndex = EquipmentIndex.None;
